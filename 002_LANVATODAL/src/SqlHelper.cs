@@ -9,7 +9,7 @@ namespace LANVATO.DAL
     public abstract class SqlHelper
     {
         
-            public static readonly string CONN = "Data Source=203.0.113.10,5288;Initial Catalog=LANVATO;Persist Security Info=True;User ID=sa;Password=YOUR_PASSWORD;";
+            public static readonly string CONN = System.Configuration.ConfigurationManager.ConnectionStrings["SQLConnString"].ConnectionString;
             /// <summary>
             /// 执行带有事务批量处理SQL命令
             /// </summary>

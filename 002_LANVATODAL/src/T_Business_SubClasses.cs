@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Data.SqlClient;
-using LANVATO.IDAL;
-using DBUtility;
+using LANVATO.DBUtility;
 using System.Collections.Generic;
 using LANVATO.Model;
 namespace LANVATO.DAL
