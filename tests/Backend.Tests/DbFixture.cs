@@ -1,0 +1,26 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using LANVATO.DBUtility;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>Starts the SQL Server stand-in once for the test run, on the port of App.config, loaded with database/schema.sql.</summary>
+    public sealed class DbFixture : IDisposable
+    {
+        private readonly IDisposable server;
+
+        public DbFixture()
+        {
+            string source = new SqlConnectionStringBuilder(DbHelperSQL.connectionString).DataSource;
+            int port = int.Parse(source.Substring(source.IndexOf(',') + 1));
+            server = SqlServerStandIn.StandIn.Start(port, Path.Combine(AppContext.BaseDirectory, "schema.sql"));
+        }
+
+        public void Dispose() { server.Dispose(); }
+    }
+
+    [CollectionDefinition("db")]
+    public sealed class DbCollection : ICollectionFixture<DbFixture> { }
+}
