@@ -611,7 +611,7 @@ namespace LANVATO.DAL
   +"isnull(( select SUM(toi.[Money]) from T_Orders tod left join T_Order_Item toi on toi.OrderId=tod.ID "
   +"and tod.BusinessId=tb.ID and tod.State=0 and tod.DeliveryStatus=1 " + where + "),0) 'xsze'"), //列名
                 new SqlParameter("@orderBy", order), //排序列
-                new SqlParameter("@where ", " and tb.AuditState=1 and tb.AgencyId='" + (agencyid ?? "").Replace("'", "''") + "'"),  //条件语句 ,不带where 
+                new SqlParameter("@where", " and tb.AuditState=1 and tb.AgencyId='" + (agencyid ?? "").Replace("'", "''") + "'"),  //条件语句 ,不带where 
                 new SqlParameter("@pageSize", pageSize), //每页数据量
                 new SqlParameter("@pageIndex", pageIndex) //当前页
             };
@@ -632,7 +632,7 @@ namespace LANVATO.DAL
                 new SqlParameter("@tableName", " dbo.T_Business_Goods tg,dbo.T_Business_Classes tc,dbo.T_Business_StandardDrawings tbs "), //表名
                 new SqlParameter("@columnName", "  tg.ID,tc.ClassName,tg.GoodName,CONVERT(decimal(18,2), tg.Perice)Perice,case tg.IsSpecialPrice when 1 then '是' else '否' end ISTJ,\r\n    tg.SpecialPrice, (case tg.IsGrounding when '0' THEN '上架' else '下架' end)Grounding,tg.Unit,tg.Instruction "), //列名
                 new SqlParameter("@orderBy", order), //排序列
-                new SqlParameter("@where ",  where),  //条件语句 ,不带where 
+                new SqlParameter("@where",  where),  //条件语句 ,不带where 
                 new SqlParameter("@pageSize", pageSize), //每页数据量
                 new SqlParameter("@pageIndex", pageIndex) //当前页
             };
