@@ -797,7 +797,7 @@ on DA.Appraiser=B.ID where DA.State=0  ");
         public DataSet GetPSOrderMX(string strWhere)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append(@"select DO.ID,tor.OrderId ddbh,B.StoreName,SUBSTRING( CONVERT(nvarchar,DO.OrderTime,120),0,11) XDSJ,DO.Address DPDZ,
+            strSql.Append(@"select DO.ID,tor.OrderId ddbh,B.StoreName,SUBSTRING( CONVERT(nvarchar,DO.OrderTime,120),0,11) XDSJ,B.Address DPDZ,
 B.Tel DPDH,DO.LinkMan,DO.Tel LXDH,DO.Address PSDZ,DO.Note PSLY,B.LinkMan DPLXR
 from T_Deliveryman_Orders DO left join T_Businesses B on DO.StoreId=B.ID left join 
 T_Orders tor on tor.ID=DO.OrderId ");
