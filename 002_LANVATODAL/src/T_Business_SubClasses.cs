@@ -78,7 +78,7 @@ namespace LANVATO.DAL
             strSql.Append("@ClassName,@PrentId,@CreateTime,@Creater,@State,@Null1,@Null2,@Null3,@Null4,@Null5)");
             strSql.Append(";select @@IDENTITY");
             SqlParameter[] parameters = {
-					new SqlParameter("@ClassName", SqlDbType.NVarChar,10),
+					new SqlParameter("@ClassName", SqlDbType.NVarChar,50),
 					new SqlParameter("@PrentId", SqlDbType.Int,4),
 					new SqlParameter("@CreateTime", SqlDbType.DateTime),
 					new SqlParameter("@Creater", SqlDbType.Int,4),
@@ -128,7 +128,7 @@ namespace LANVATO.DAL
 			strSql.Append("Null5=@Null5");
 			strSql.Append(" where ID=@ID");
             SqlParameter[] parameters = {
-					new SqlParameter("@ClassName", SqlDbType.NVarChar,10),
+					new SqlParameter("@ClassName", SqlDbType.NVarChar,50),
 					new SqlParameter("@PrentId", SqlDbType.Int,4),
 					new SqlParameter("@CreateTime", SqlDbType.DateTime),
 					new SqlParameter("@Creater", SqlDbType.Int,4),
