@@ -566,7 +566,7 @@ namespace LANVATO.DAL
             strSql.Append(" from T_Order_Item toi,T_Orders tor,T_Business_Goods tbgs,T_Businesses tb,T_Business_Classes tbc,T_Business_StandardDrawings tbs where tbc.ID=tbgs.ParentId and  toi.OrderId=tor.ID and toi.GoodId=tbgs.ID and tbgs.BusinessId=tb.ID and tbs.ID=tbgs.PictureId ");
             if (strWhere.Trim() != "")
             {
-                strSql.Append(" and " + strWhere + "order by toi.ID desc  ");
+                strSql.Append(" and " + strWhere + " order by toi.ID desc  ");
             }
 
             return DbHelperSQL.Query(strSql.ToString());
@@ -1118,7 +1118,7 @@ namespace LANVATO.DAL
         {
             SqlParameter[] p = new SqlParameter[]{ 
                        new SqlParameter("@totalCount",DbType.Int32),
-                       new SqlParameter("@tableName",@"T_Business_Classes BS left join (select ClassName,count(XJ)DDS,SUM(XJ) ZXJE,T1.ID from(select  BC.ClassName,OI.Money XJ,BC.ID from T_Business_Classes BC,T_Order_Item OI,T_Orders O where OI.OrderId=O.ID and O.PayWay=0 and O.DeliveryStatus=1 and O.State=0 and O.BusinessId="+QuoteLiteral(SJID)+where +@" and OI.GoodId in (select BG.ID from T_Business_Goods BG where BG.ParentId=BC.ID) ) T1 group by T1.ID,T1.ClassName) T3 on BS.ClassName=T3.ClassName left join (select ClassName,count(XJ)DDS,SUM(XJ) HDJE,T2.ID  from(select BC.ClassName, OI.OrderId,O.PayWay,OI.Money XJ,BC.ID  from T_Business_Classes BC,T_Order_Item OI,T_Orders O where OI.OrderId=O.ID and O.PayWay=1 and O.DeliveryStatus=1 and O.State=0 and O.BusinessId="+QuoteLiteral(SJID)+where+@"and OI.GoodId in (select BG.ID from T_Business_Goods BG where BG.ParentId=BC.ID) ) T2 group by T2.ClassName,T2.ID) T4 on BS.ClassName=T4.ClassName left join T_Businesses tb on tb.ID="+QuoteLiteral(SJID)+""),
+                       new SqlParameter("@tableName",@"T_Business_Classes BS left join (select ClassName,count(XJ)DDS,SUM(XJ) ZXJE,T1.ID from(select  BC.ClassName,OI.Money XJ,BC.ID from T_Business_Classes BC,T_Order_Item OI,T_Orders O where OI.OrderId=O.ID and O.PayWay=0 and O.DeliveryStatus=1 and O.State=0 and O.BusinessId="+QuoteLiteral(SJID)+where +@" and OI.GoodId in (select BG.ID from T_Business_Goods BG where BG.ParentId=BC.ID) ) T1 group by T1.ID,T1.ClassName) T3 on BS.ClassName=T3.ClassName left join (select ClassName,count(XJ)DDS,SUM(XJ) HDJE,T2.ID  from(select BC.ClassName, OI.OrderId,O.PayWay,OI.Money XJ,BC.ID  from T_Business_Classes BC,T_Order_Item OI,T_Orders O where OI.OrderId=O.ID and O.PayWay=1 and O.DeliveryStatus=1 and O.State=0 and O.BusinessId="+QuoteLiteral(SJID)+where+@" and OI.GoodId in (select BG.ID from T_Business_Goods BG where BG.ParentId=BC.ID) ) T2 group by T2.ClassName,T2.ID) T4 on BS.ClassName=T4.ClassName left join T_Businesses tb on tb.ID="+QuoteLiteral(SJID)+""),
                        new SqlParameter("@columnName",@" BS.ClassName,tb.Null4,(case when T3.DDS is not null then T3.DDS+T4.DDS else T4.DDS END) DDS,isnull(T3.ZXJE,0) ZXJE,isnull(T4.HDJE,0) HDJE,tb.ServiceTariffing,ISNULL(T3.ID,T4.ID) BCID, tb.SettleTime,(select top 1 BankAccount from T_Business_Partner where BusinessId="+QuoteLiteral(SJID)+ @" and Null3=ISNULL(T3.ID,T4.ID) and State=0) BankAccount"),
                        new SqlParameter("@orderBy",order),
                        new SqlParameter("@where"," and BS.State=0 and BS.ClassName=T4.ClassName"),
