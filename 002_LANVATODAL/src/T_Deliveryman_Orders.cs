@@ -307,7 +307,7 @@ namespace LANVATO.DAL
             SqlParameter[] parameters = { 
                                             new SqlParameter("@totalCount",  DbType.Int32),
                                             new SqlParameter("@tableName",  " T_Deliveryman_Orders tdo inner join T_Orders tos on tdo.OrderId = tos.id inner join T_Customer tc on tc.id = tos.CustomerId"),
-										    new SqlParameter("@columnName",   " tdo.ID,tdo.tos.OrderId,tos.[Address],tos.Tel,tc.CustomerName,tos.OrderTime "),
+										    new SqlParameter("@columnName",   " tdo.ID,tos.OrderId,tos.[Address],tos.Tel,tc.CustomerName,tos.OrderTime "),
 										    new SqlParameter("@orderBy",  order),
 										    new SqlParameter("@where",  where),
 										    new SqlParameter("@pageSize",pageSize),
