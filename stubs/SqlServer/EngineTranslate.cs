@@ -288,7 +288,7 @@ namespace SqlServerStandIn
         }
 
         // ---- pass 2b: ORDER BY a bare name binds to a select-list column of that name first (SQL Server), e.g. "select tc.ID ... order by ID"
-        static List<int[]> Ranges(List<Tok> t, int s, int e)
+        internal static List<int[]> Ranges(List<Tok> t, int s, int e)
         {
             var res = new List<int[]>();
             int depth = 0, start = s;

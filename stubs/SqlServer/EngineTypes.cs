@@ -37,7 +37,7 @@ namespace SqlServerStandIn
             }
             if (le < e && t[le].Is("FROM")) from = le;
             var res = new List<TType>();
-            foreach (var it in Split(t, ls, le))
+            foreach (var it in Translator.Ranges(t, ls, le))
             {
                 var x = Strip(t, it[0], it[1]);
                 if (x[1] - x[0] == 1 && t[x[0]].IsOp("*") || x[1] - x[0] >= 3 && t[x[1] - 1].IsOp("*") && t[x[1] - 2].K == TK.Dot)
@@ -75,20 +75,6 @@ namespace SqlServerStandIn
                 return ti.Columns.Select(c => (TType)null).ToList();
             }
             return null;
-        }
-
-        static List<int[]> Split(List<Tok> t, int s, int e)
-        {
-            var res = new List<int[]>();
-            int depth = 0, start = s;
-            for (int j = s; j < e; j++)
-            {
-                if (t[j].K == TK.LP) depth++;
-                else if (t[j].K == TK.RP) depth--;
-                else if (t[j].K == TK.Comma && depth == 0) { res.Add(new[] { start, j }); start = j + 1; }
-            }
-            if (e > start) res.Add(new[] { start, e });
-            return res;
         }
 
         /// <summary>The item without its alias.</summary>
@@ -191,7 +177,7 @@ namespace SqlServerStandIn
                 if (after < e && t[after].Is("OVER") && after + 1 < e && t[after + 1].K == TK.LP) after = Parser.Match(t, after + 1) + 1;
                 if (after != e) return null;
                 string f = x.T;
-                var args = Split(t, s + 2, m);
+                var args = Translator.Ranges(t, s + 2, m);
                 if (IntFuncs.Contains(f)) return TType.Parse("int");
                 if (TextFuncs.Contains(f)) return TType.Parse("nvarchar");
                 if (f.Equals("row_number", StringComparison.OrdinalIgnoreCase) || f.Equals("rank", StringComparison.OrdinalIgnoreCase) || f.Equals("dense_rank", StringComparison.OrdinalIgnoreCase) || f.Equals("ntile", StringComparison.OrdinalIgnoreCase))
