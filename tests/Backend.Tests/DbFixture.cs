@@ -23,4 +23,15 @@ namespace Backend.Tests
 
     [CollectionDefinition("db")]
     public sealed class DbCollection : ICollectionFixture<DbFixture> { }
+
+    /// <summary>Rows of tables that have no data-access class.</summary>
+    public static class TestRows
+    {
+        /// <summary>A live login user; returns its ID.</summary>
+        public static int NewUser(string name)
+        {
+            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,Password,State) values(@n,'pw',0);select @@IDENTITY",
+                new SqlParameter("@n", name)));
+        }
+    }
 }

@@ -10,12 +10,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_AgencysTests
     {
-        private static int NewUser(string name)
-        {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,Password,PermissionsType,State) values(@n,'p',2,0);select @@IDENTITY",
-                new SqlParameter("@n", name)));
-        }
-
         private static int NewAgency(int userId, string name, string rate)
         {
             return new T_Agencys().Add(new LANVATO.Model.T_Agencys { UserId = userId, AgencyName = name, ServiceTariffing = rate, LinkMan = "张三", Radius = 3.5m, AuditState = 0, State = 0 });
@@ -40,7 +34,7 @@ namespace Backend.Tests
         public void AuditedAgencyIsListedWithItsAuditorAndFee()
         {
             string g = Guid.NewGuid().ToString("N");
-            int user = NewUser("ag" + g), admin = NewUser("admin" + g);
+            int user = TestRows.NewUser("ag" + g), admin = TestRows.NewUser("admin" + g);
             var dal = new T_Agencys();
             int agency = NewAgency(user, "代理" + g, "20");
 
@@ -72,7 +66,7 @@ namespace Backend.Tests
             int[] agencies = new int[3];
             for (int i = 0; i < 3; i++)
             {
-                agencies[i] = NewAgency(NewUser("js" + i + g), "JS" + g, "20");
+                agencies[i] = NewAgency(TestRows.NewUser("js" + i + g), "JS" + g, "20");
                 // two shops each, so the group by folds rows
                 NewOrder(NewShop(agencies[i], "10"), 0, 1, 0, 100m, "2024-03-01");
                 NewOrder(NewShop(agencies[i], "10"), 0, 1, 0, 100m, "2024-03-01");
@@ -106,7 +100,7 @@ namespace Backend.Tests
         public void AuditLocksSignUpAndStatusDeleteHidesTheAgency()
         {
             string g = Guid.NewGuid().ToString("N");
-            int user = NewUser("sd" + g);
+            int user = TestRows.NewUser("sd" + g);
             var dal = new T_Agencys();
             int agency = NewAgency(user, "SD" + g, "20");
             NewOrder(NewShop(agency, "10"), 0, 1, 0, 100m, "2024-03-01");
@@ -132,8 +126,8 @@ namespace Backend.Tests
         public void ShopListPagesAnAgencysShops()
         {
             string g = Guid.NewGuid().ToString("N");
-            int agency = NewAgency(NewUser("sl" + g), "SL" + g, "20");
-            int shopUser = NewUser("shop" + g);
+            int agency = NewAgency(TestRows.NewUser("sl" + g), "SL" + g, "20");
+            int shopUser = TestRows.NewUser("shop" + g);
             DbHelperSQL.ExecuteSql("update T_Users set Null3='2024-01-02' where ID=@u", new SqlParameter("@u", shopUser));
             int[] shops = new int[3];
             for (int i = 0; i < 3; i++)

@@ -10,11 +10,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Business_ClassesTests
     {
-        private static int NewUser(string name)
-        {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,State) values (@n,0);select @@IDENTITY", new SqlParameter("@n", name)));
-        }
-
         private static LANVATO.Model.T_Business_Classes Model(string name, int creater)
         {
             return new LANVATO.Model.T_Business_Classes { ClassName = name, Picture = "/class/" + name + ".png", CreateTime = new DateTime(2024, 5, 6, 7, 8, 9), Creater = creater, State = 0 };
@@ -24,7 +19,7 @@ namespace Backend.Tests
         public void CategoriesAreAddedCheckedRenamedPagedAndTiedToGoods()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            int user = NewUser("管理员" + tag);
+            int user = TestRows.NewUser("管理员" + tag);
             var dal = new T_Business_Classes();
             int veg = dal.Add(Model("蔬菜" + tag, user));
             int fruit = dal.AddSp(Model("水果" + tag, user));
@@ -99,7 +94,7 @@ namespace Backend.Tests
         public void InfoListKeepsTheNewestOfEachNameWithItsCreator()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            int user = NewUser("录入员" + tag);
+            int user = TestRows.NewUser("录入员" + tag);
             var dal = new T_Business_Classes();
             dal.Add(Model("面食" + tag, user));
             int newer = dal.AddSp(Model("面食" + tag, user));

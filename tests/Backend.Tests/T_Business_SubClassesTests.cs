@@ -10,11 +10,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Business_SubClassesTests
     {
-        private static int NewUser(string name)
-        {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,State) values (@n,0);select @@IDENTITY", new SqlParameter("@n", name)));
-        }
-
         private static int NewClass(string name, int creater)
         {
             return new T_Business_Classes().Add(new LANVATO.Model.T_Business_Classes { ClassName = name, CreateTime = DateTime.Now, Creater = creater, State = 0 });
@@ -34,7 +29,7 @@ namespace Backend.Tests
         public void SubcategoriesAreStoredWholeCheckedAndPaged()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            int user = NewUser("管理员" + tag);
+            int user = TestRows.NewUser("管理员" + tag);
             int cls = NewClass("蔬菜" + tag, user);
             string longName = "叶菜类" + tag + "一";
             Assert.Equal(12, longName.Length);
@@ -118,7 +113,7 @@ namespace Backend.Tests
         public void PicturesAndGoodsOfASubcategory()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
-            int user = NewUser("审核" + tag);
+            int user = TestRows.NewUser("审核" + tag);
             int cls = NewClass("肉" + tag, user);
             int sub = NewSub("猪肉" + tag, cls, user);
             NewPicture(sub, "/pic/dead" + tag, 1);

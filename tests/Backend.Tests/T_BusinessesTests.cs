@@ -12,8 +12,7 @@ namespace Backend.Tests
     {
         private static int NewUser(string name)
         {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,Password,PermissionsType,State) values(@n,'p',2,0);select @@IDENTITY",
-                new SqlParameter("@n", name + Guid.NewGuid().ToString("N").Substring(0, 8))));
+            return TestRows.NewUser(name + Guid.NewGuid().ToString("N").Substring(0, 8));
         }
 
         private static int NewShop(int userId, string maxLongitude = "116.3", int agency = 0)

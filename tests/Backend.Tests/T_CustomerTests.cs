@@ -10,13 +10,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_CustomerTests
     {
-        private static int NewUser(string name)
-        {
-            return Convert.ToInt32(DbHelperSQL.GetSingle(
-                "insert into T_Users(UserName,Password,PermissionsType,State,Null3) values(@n,'pw',3,0,'2024-05-06 07:08:09');select @@IDENTITY",
-                new SqlParameter("@n", name)));
-        }
-
         private static int NewCustomer(int userId, string name, int auditor)
         {
             return new T_Customer().Add(new LANVATO.Model.T_Customer
@@ -43,9 +36,9 @@ namespace Backend.Tests
         public void ConsigneeAndAddressAreSetShownPagedAndDisabled()
         {
             string g = Guid.NewGuid().ToString("N");
-            int auditor = NewUser("审核" + g);
-            int userId = NewUser("u" + g);
-            int other = NewUser("v" + g);
+            int auditor = TestRows.NewUser("审核" + g);
+            int userId = TestRows.NewUser("u" + g);
+            int other = TestRows.NewUser("v" + g);
             var dal = new T_Customer();
             int id = NewCustomer(userId, "旧", auditor);
             NewCustomer(other, "别人", auditor);
@@ -80,7 +73,7 @@ namespace Backend.Tests
         public void MeansRollsBackTheConsigneeWhenTheAddressFails()
         {
             string g = Guid.NewGuid().ToString("N");
-            int userId = NewUser("u" + g);
+            int userId = TestRows.NewUser("u" + g);
             var dal = new T_Customer();
             int id = NewCustomer(userId, "原名", userId);
 
@@ -97,7 +90,7 @@ namespace Backend.Tests
         public void DisabledCustomersAreHiddenFromTheUsersViews()
         {
             string g = Guid.NewGuid().ToString("N");
-            int userId = NewUser("u" + g);
+            int userId = TestRows.NewUser("u" + g);
             var dal = new T_Customer();
             int id = NewCustomer(userId, "客", userId);
             Assert.Equal(id, dal.selectCustomerID(userId));
@@ -115,7 +108,7 @@ namespace Backend.Tests
         public void PagedAddressIsTheDefaultOneElseAnyOther()
         {
             string g = Guid.NewGuid().ToString("N");
-            int u1 = NewUser("a" + g), u2 = NewUser("b" + g);
+            int u1 = TestRows.NewUser("a" + g), u2 = TestRows.NewUser("b" + g);
             var dal = new T_Customer();
             int c1 = NewCustomer(u1, "甲", u1), c2 = NewCustomer(u2, "乙", u2);
             AddAddress(c1, "其他地址", 1);
@@ -133,7 +126,7 @@ namespace Backend.Tests
         public void LoginNameIsRenamed()
         {
             string g = Guid.NewGuid().ToString("N");
-            int userId = NewUser("old" + g);
+            int userId = TestRows.NewUser("old" + g);
             var dal = new T_Customer();
             Assert.True(dal.BooTools(new LANVATO.Model.T_Users { ID = userId, UserName = "new" + g }));
             Assert.Equal("new" + g, dal.selUserTools(userId));

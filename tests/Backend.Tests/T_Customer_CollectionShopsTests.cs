@@ -11,12 +11,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Customer_CollectionShopsTests
     {
-        private static int NewUser(string name)
-        {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,Password,State) values(@n,'pw',0);select @@IDENTITY",
-                new SqlParameter("@n", name)));
-        }
-
         private static int NewShop(int userId, string name, int payWay)
         {
             return new T_Businesses().Add(new LANVATO.Model.T_Businesses
@@ -52,7 +46,7 @@ namespace Backend.Tests
         public void FavouriteShopsAreListedAndRemovedAndGoodsShown()
         {
             string g = Guid.NewGuid().ToString("N");
-            int userId = NewUser("u" + g);
+            int userId = TestRows.NewUser("u" + g);
             int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = userId, State = 0 });
             int s1 = NewShop(userId, "甲" + g, 0), s2 = NewShop(userId, "乙" + g, 1);
             var dal = new T_Customer_CollectionShops();
@@ -87,7 +81,7 @@ namespace Backend.Tests
         public void FavouritesOfOthersAndRemovedGoodsAreLeftOut()
         {
             string g = Guid.NewGuid().ToString("N");
-            int userId = NewUser("u" + g), other = NewUser("v" + g);
+            int userId = TestRows.NewUser("u" + g), other = TestRows.NewUser("v" + g);
             int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = userId, State = 0 });
             int s1 = NewShop(userId, "甲" + g, 2), s2 = NewShop(userId, "乙" + g, 0);
             var dal = new T_Customer_CollectionShops();
@@ -113,7 +107,7 @@ namespace Backend.Tests
         public void ShopsListFindsTheCustomersRecords()
         {
             string g = Guid.NewGuid().ToString("N");
-            int userId = NewUser("u" + g);
+            int userId = TestRows.NewUser("u" + g);
             int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = userId, State = 0 });
             int shop = NewShop(userId, "丙" + g, 0);
             var dal = new T_Customer_CollectionShops();

@@ -14,8 +14,7 @@ namespace Backend.Tests
 
         private static int NewUser(string name)
         {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,State) values(@n,0);select @@IDENTITY",
-                new SqlParameter("@n", name + Guid.NewGuid().ToString("N").Substring(0, 8))));
+            return TestRows.NewUser(name + Guid.NewGuid().ToString("N").Substring(0, 8));
         }
 
         private static int NewMan(int userId, int agencyId, int auditState, int auditor = 0)

@@ -10,15 +10,9 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Deliveryman_OrdersTests
     {
-        private static int NewUser(string name)
-        {
-            return Convert.ToInt32(DbHelperSQL.GetSingle("insert into T_Users(UserName,Password,State) values(@n,'pw',0);select @@IDENTITY",
-                new SqlParameter("@n", name)));
-        }
-
         private static int NewDeliveryman(string name, out int userId)
         {
-            userId = NewUser(name);
+            userId = TestRows.NewUser(name);
             return new T_Deliveryman().Add(new LANVATO.Model.T_Deliveryman { UserId = userId, DeliverymanName = name });
         }
 
@@ -45,7 +39,7 @@ namespace Backend.Tests
             int first, userId;
             NewDeliveryman("甲" + g, out first);
             int dm = NewDeliveryman("乙" + g, out userId);
-            int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = NewUser("c" + g), CustomerName = "顾客" + g, State = 0 });
+            int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = TestRows.NewUser("c" + g), CustomerName = "顾客" + g, State = 0 });
             int order = NewOrder(customer, "A" + g, 1);
             int other = NewOrder(customer, "B" + g, 1);
             int id = Push(first, order, 0);
@@ -82,7 +76,7 @@ namespace Backend.Tests
             string g = Guid.NewGuid().ToString("N");
             int userId;
             int dm = NewDeliveryman("丙" + g, out userId);
-            int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = NewUser("c" + g), State = 0 });
+            int customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = TestRows.NewUser("c" + g), State = 0 });
             int shipped = NewOrder(customer, "C" + g, 1);
             int waiting = NewOrder(customer, "D" + g, 0);
             var dal = new T_Deliveryman_Orders();
