@@ -539,12 +539,19 @@ CREATE TABLE lanvato_dp_xxl (
 )
 GO
 
--- DDCX: order printing (ddid is the lanvato_dingdan.id, dycs the print count). Read as maicl.lanvato_dddy.
+-- DDCX: order printing (ddid is the lanvato_dingdan.id, dycs the print count).
 CREATE TABLE lanvato_dddy (
     ddid int,
     dycs int,
     dysj datetime
 )
+GO
+
+-- DDCX reads the same table as maicl.lanvato_dddy.
+CREATE SCHEMA maicl
+GO
+
+CREATE SYNONYM maicl.lanvato_dddy FOR dbo.lanvato_dddy
 GO
 
 -- DDCX: registrations; the code only counts rows with the caller's condition.

@@ -478,6 +478,16 @@ namespace SqlServerStandIn
             else if (w.Is("VIEW")) eng.CreateView(t, j + 1, alter);
             else if (w.Is("INDEX") || w.Is("UNIQUE") || w.Is("CLUSTERED") || w.Is("NONCLUSTERED")) eng.CreateIndex(t, j);
             else if (w.Is("SCHEMA") || w.Is("DATABASE") || w.Is("LOGIN") || w.Is("USER")) { }
+            else if (w.Is("SYNONYM"))
+            {
+                // schemas share one namespace here, so a synonym is served where its last name is its object's
+                int k = j + 1;
+                string name = Parser.ReadObjectName(t, ref k);
+                if (k >= t.Count || !t[k].Is("FOR")) throw Parser.Syntax(k < t.Count ? t[k] : null);
+                k++;
+                if (!string.Equals(name, Parser.ReadObjectName(t, ref k), StringComparison.OrdinalIgnoreCase))
+                    throw new SqlServerException(50000, "CREATE SYNONYM under another name is not supported by the SQL Server stand-in.");
+            }
             else throw new SqlServerException(50000, "CREATE " + w.T.ToUpperInvariant() + " is not supported by the SQL Server stand-in.");
         }
 
