@@ -27,6 +27,11 @@ namespace Backend.Tests
     /// <summary>Rows of tables that have no data-access class.</summary>
     public static class TestRows
     {
+        private static readonly Random random = new Random();
+
+        /// <summary>A random ID for a column that holds another table's ID, with room for a few IDs after it.</summary>
+        public static int NewId() { return random.Next(1000000, int.MaxValue - 10); }
+
         /// <summary>A live login user; returns its ID.</summary>
         public static int NewUser(string name)
         {

@@ -10,13 +10,9 @@ namespace Backend.Tests
     [Collection("db")]
     public class DingdanTests
     {
-        private static readonly Random random = new Random();
-
-        private static int NewId() { return random.Next(1000000, int.MaxValue); }
-
         private static int NewShop()
         {
-            int shop = NewId();
+            int shop = TestRows.NewId();
             DbHelperSQL.ExecuteSql("insert into lanvato_dianp(id,pname) values(@id,@pname)",
                 new SqlParameter("@id", shop), new SqlParameter("@pname", "店" + shop));
             return shop;
@@ -25,7 +21,7 @@ namespace Backend.Tests
         // a product of the catalogue that the shop sells at the given price
         private static int NewProduct(int shop, string name, string price)
         {
-            int product = NewId();
+            int product = TestRows.NewId();
             DbHelperSQL.ExecuteSql("insert into lanvato_cp_xxl(id,pname,pic) values(@id,@pname,'p.jpg')",
                 new SqlParameter("@id", product), new SqlParameter("@pname", name));
             LoginModel.BH = shop.ToString();
@@ -35,7 +31,7 @@ namespace Backend.Tests
 
         private static int NewOrder(int shop, string consignee, DateTime time, int payed, params int[] productAndNum)
         {
-            int order = NewId(), contact = NewId();
+            int order = TestRows.NewId(), contact = TestRows.NewId();
             DbHelperSQL.ExecuteSql("insert into lanvato_slianxi(id,pname,addr,email,mobile,beizhu) values(@id,@pname,'长安路1号','a@b.cn','13800000000','少辣')",
                 new SqlParameter("@id", contact), new SqlParameter("@pname", consignee));
             DbHelperSQL.ExecuteSql("insert into lanvato_dingdan(id,uid,sid,dtime,[count],payed,peisong) values(@id,@uid,@sid,@dtime,0,@payed,'货到付款')",
@@ -143,12 +139,12 @@ namespace Backend.Tests
             Assert.Equal(1, Convert.ToInt32(Listed(second)["DYCS"]));
             Assert.Equal("处理", Listed(second)["DY"]);
 
-            int missing = NewId();
+            int missing = TestRows.NewId();
             Assert.False(dal.Update("ddid=" + missing, 2));
             Assert.False(dal.UpdateBLZT(missing.ToString()));
 
             Assert.Equal("店" + shop, dal.GetListBH("id=" + shop).Tables[0].Rows[0]["pname"]);
-            int reg = NewId();
+            int reg = TestRows.NewId();
             Assert.False(dal.Exists("id=" + reg));
             DbHelperSQL.ExecuteSql("insert into lanvato_preg(id) values(@id)", new SqlParameter("@id", reg));
             Assert.True(dal.Exists("id=" + reg));

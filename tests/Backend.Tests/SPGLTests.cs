@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using System.Data.SqlClient;
 using DDCX;
@@ -10,14 +9,10 @@ namespace Backend.Tests
     [Collection("db")]
     public class SPGLTests
     {
-        private static readonly Random random = new Random();
-
-        private static int NewId() { return random.Next(1000000, int.MaxValue); }
-
         // a catalogue entry of the given level (lanvato_cp_dl, lanvato_cp_xl, lanvato_cp_xxl)
         private static int NewEntry(string table, string pic, int type = 1)
         {
-            int id = NewId();
+            int id = TestRows.NewId();
             if (table == "lanvato_cp_dl")
                 DbHelperSQL.ExecuteSql("insert into lanvato_cp_dl(id,title,pic,type) values(@id,'主食',@pic,@type)",
                     new SqlParameter("@id", id), new SqlParameter("@pic", pic), new SqlParameter("@type", type));
@@ -30,7 +25,7 @@ namespace Backend.Tests
         [Fact]
         public void ShopChoosesAndUnchoosesEntries()
         {
-            string shop = NewId().ToString(), other = NewId().ToString();
+            string shop = TestRows.NewId().ToString(), other = TestRows.NewId().ToString();
             int dl = NewEntry("lanvato_cp_dl", "dl.jpg"), xl = NewEntry("lanvato_cp_xl", "xl.jpg"), xxl = NewEntry("lanvato_cp_xxl", "xxl.jpg");
             var dal = new SPGL();
             LoginModel.BH = other;
@@ -68,7 +63,7 @@ namespace Backend.Tests
         [Fact]
         public void UnchoosingAnotherShopsEntryChangesNothing()
         {
-            string shop = NewId().ToString(), other = NewId().ToString();
+            string shop = TestRows.NewId().ToString(), other = TestRows.NewId().ToString();
             int dl = NewEntry("lanvato_cp_dl", "dl.jpg"), xl = NewEntry("lanvato_cp_xl", "xl.jpg");
             var dal = new SPGL();
             LoginModel.BH = other;
@@ -78,7 +73,7 @@ namespace Backend.Tests
             LoginModel.BH = shop;
             Assert.False(dal.DeleteDL(dl.ToString()));
             Assert.False(dal.DeleteXL(xl.ToString()));
-            Assert.False(dal.DeleteXXL(NewId().ToString()));
+            Assert.False(dal.DeleteXXL(TestRows.NewId().ToString()));
             Assert.Single(dal.GetListYXZSPDL("d.type=" + other).Tables[0].Rows);
             Assert.Single(dal.GetListYXZSPXL("d.uid=" + other).Tables[0].Rows);
         }

@@ -9,8 +9,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Business_AppraisesTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewReview(int shopId, int appraiser, string note)
         {
             return new T_Business_Appraises().Add(new LANVATO.Model.T_Business_Appraises
@@ -22,7 +20,7 @@ namespace Backend.Tests
         [Fact]
         public void ShopReviewsAreAddedEditedListedAndDeleted()
         {
-            int shop = random.Next(1000000, int.MaxValue);
+            int shop = TestRows.NewId();
             var dal = new T_Business_Appraises();
             int good = NewReview(shop, 11, "好吃");
             int bad = NewReview(shop, 12, "太咸");
@@ -48,7 +46,7 @@ namespace Backend.Tests
         [Fact]
         public void DeleteListSkipsIdsThatAreNotNumbers()
         {
-            int shop = random.Next(1000000, int.MaxValue);
+            int shop = TestRows.NewId();
             var dal = new T_Business_Appraises();
             int a = NewReview(shop, 1, "a"), b = NewReview(shop, 2, "b"), kept = NewReview(shop, 3, "c");
 

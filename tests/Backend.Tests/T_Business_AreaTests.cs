@@ -10,11 +10,9 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Business_AreaTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewShop(out int userId)
         {
-            userId = random.Next(1000000, int.MaxValue);
+            userId = TestRows.NewId();
             return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = userId, StoreName = "面馆", State = 0 });
         }
 

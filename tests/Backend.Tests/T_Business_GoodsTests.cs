@@ -10,11 +10,9 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Business_GoodsTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewShop(int agency)
         {
-            return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = random.Next(1000000, int.MaxValue), StoreName = "面馆", State = 0, PayWay = 1, AuditState = 1, AgencyId = agency });
+            return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = TestRows.NewId(), StoreName = "面馆", State = 0, PayWay = 1, AuditState = 1, AgencyId = agency });
         }
 
         private static int NewClass()
@@ -135,7 +133,7 @@ namespace Backend.Tests
         [Fact]
         public void SettlementSumsDeliveredOrdersByPayWayForTheAgencysShops()
         {
-            int agency = random.Next(1000000, int.MaxValue);
+            int agency = TestRows.NewId();
             int shop = NewShop(agency);
             foreach (var order in new[] { Tuple.Create(0, 10m, 1), Tuple.Create(1, 20m, 1), Tuple.Create(0, 5m, 1), Tuple.Create(0, 40m, 0) })
             {

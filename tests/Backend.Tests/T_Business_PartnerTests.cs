@@ -8,11 +8,9 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Business_PartnerTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewShop(string name)
         {
-            return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = random.Next(1000000, int.MaxValue), StoreName = name, State = 0 });
+            return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = TestRows.NewId(), StoreName = name, State = 0 });
         }
 
         private static int NewClass(string name)

@@ -10,11 +10,9 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_Customer_CartTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewCustomer(out int userId)
         {
-            userId = random.Next(1000000, int.MaxValue);
+            userId = TestRows.NewId();
             return new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = userId, CustomerName = "顾客", State = 0 });
         }
 
@@ -41,7 +39,7 @@ namespace Backend.Tests
 
         private static int NewShop()
         {
-            return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = random.Next(1000000, int.MaxValue), StoreName = "果园", State = 0, PayWay = 1 });
+            return new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = TestRows.NewId(), StoreName = "果园", State = 0, PayWay = 1 });
         }
 
         [Fact]

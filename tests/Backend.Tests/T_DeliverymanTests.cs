@@ -10,8 +10,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_DeliverymanTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewUser(string name)
         {
             return TestRows.NewUser(name + Guid.NewGuid().ToString("N").Substring(0, 8));
@@ -42,7 +40,7 @@ namespace Backend.Tests
             int man = NewMan(NewUser("dm"), agency, 1);
             int shop = new T_Businesses().Add(new LANVATO.Model.T_Businesses
             {
-                UserId = random.Next(1000000, int.MaxValue), StoreName = "面馆", Address = "店铺路9号", Tel = "010-1", LinkMan = "老板", State = 0
+                UserId = TestRows.NewId(), StoreName = "面馆", Address = "店铺路9号", Tel = "010-1", LinkMan = "老板", State = 0
             });
             string number = "NO" + Guid.NewGuid().ToString("N");
             int order = new T_Orders().Add(new LANVATO.Model.T_Orders { OrderId = number, BusinessId = shop, OrderTime = DateTime.Now, State = 0 });
@@ -77,7 +75,7 @@ namespace Backend.Tests
         {
             int agency = new T_Agencys().Add(new LANVATO.Model.T_Agencys { UserId = NewUser("ag"), AgencyName = "代理", State = 0 });
             int man = NewMan(NewUser("dm"), agency, 1);
-            int shop = new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = random.Next(1000000, int.MaxValue), StoreName = "店", State = 0 });
+            int shop = new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = TestRows.NewId(), StoreName = "店", State = 0 });
             NewAssignment(man, shop, 0, 1, 0);
             NewAssignment(man, shop, 0, 1, 1);
             int refused = NewAssignment(man, shop, 0, 0, 0);

@@ -8,8 +8,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_FullreductionTests
     {
-        private static readonly Random random = new Random();
-
         private static int NewOffer(int shop, string price, string reduce, int state)
         {
             return new T_Fullreduction().Add(new LANVATO.Model.T_Fullreduction { b_ID = shop, Price = price, reduce = reduce, State = state });
@@ -18,7 +16,7 @@ namespace Backend.Tests
         [Fact]
         public void OffersAreOrderedByValueAndPaged()
         {
-            int shop = random.Next(1000000, int.MaxValue);
+            int shop = TestRows.NewId();
             int big = NewOffer(shop, "100", "15", 0);
             int small = NewOffer(shop, "20", "3", 0);
             var dal = new T_Fullreduction();
@@ -40,7 +38,7 @@ namespace Backend.Tests
         [Fact]
         public void OnlyLiveOffersCountForTheShop()
         {
-            int shop = random.Next(1000000, int.MaxValue);
+            int shop = TestRows.NewId();
             int off = NewOffer(shop, "50", "5", 1);
             var dal = new T_Fullreduction();
             Assert.True(dal.Exists(off));
@@ -58,7 +56,7 @@ namespace Backend.Tests
         [Fact]
         public void DeleteListRefusesABadListAndDeletesAGoodOne()
         {
-            int shop = random.Next(1000000, int.MaxValue);
+            int shop = TestRows.NewId();
             int a = NewOffer(shop, "30", "3", 0);
             int b = NewOffer(shop, "60", "7", 0);
             int c = NewOffer(shop, "90", "12", 0);

@@ -10,7 +10,6 @@ namespace Backend.Tests
     [Collection("db")]
     public class T_OrdersTests
     {
-        private static readonly Random random = new Random();
         private static readonly DateTime Day = new DateTime(2024, 3, 5, 10, 0, 0);
         private readonly T_Orders dal = new T_Orders();
         private readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -18,8 +17,8 @@ namespace Backend.Tests
 
         public T_OrdersTests()
         {
-            userId = random.Next(1000000, int.MaxValue - 10);
-            agency = random.Next(1000000, int.MaxValue);
+            userId = TestRows.NewId();
+            agency = TestRows.NewId();
             customer = new T_Customer().Add(new LANVATO.Model.T_Customer { UserId = userId, CustomerName = "客" + tag, State = 0 });
             shop = new T_Businesses().Add(new LANVATO.Model.T_Businesses { UserId = userId + 1, AgencyId = agency, StoreName = "店" + tag, State = 0 });
             cls = new T_Business_Classes().Add(new LANVATO.Model.T_Business_Classes { ClassName = "类" + tag, State = 0 });
