@@ -369,16 +369,8 @@ namespace SqlServerStandIn
             {
                 if (item.Count < 3 || item[0].K != TK.Var || item[1].K != TK.Op || !item[1].T.EndsWith("="))
                     throw new SqlServerException(141, "A SELECT statement that assigns a value to a variable must not be combined with data-retrieval operations.");
-                var expr = item.GetRange(2, item.Count - 2);
-                if (item[1].T != "=")
-                {
-                    var e2 = new List<Tok> { item[0], new Tok(TK.Op, item[1].T.Substring(0, 1)), new Tok(TK.LP, "(") };
-                    e2.AddRange(expr);
-                    e2.Add(new Tok(TK.RP, ")"));
-                    expr = e2;
-                }
                 if (targets.Count > 0) q.Add(new Tok(TK.Comma, ","));
-                q.AddRange(expr);
+                q.AddRange(AssignedExpr(item, 1));
                 targets.Add(item[0].T);
             }
             q.AddRange(t.GetRange(le, t.Count - le));
@@ -442,15 +434,7 @@ namespace SqlServerStandIn
             if (t[1].K == TK.Var)
             {
                 if (t.Count < 4 || t[2].K != TK.Op || !t[2].T.EndsWith("=")) throw Parser.Syntax(t.Count > 2 ? t[2] : null);
-                var expr = t.GetRange(3, t.Count - 3);
-                if (t[2].T != "=")
-                {
-                    var e2 = new List<Tok> { t[1], new Tok(TK.Op, t[2].T.Substring(0, 1)), new Tok(TK.LP, "(") };
-                    e2.AddRange(expr);
-                    e2.Add(new Tok(TK.RP, ")"));
-                    expr = e2;
-                }
-                Assign(sc, t[1].T, Eval(expr, sc));
+                Assign(sc, t[1].T, Eval(AssignedExpr(t, 2), sc));
                 return;
             }
             string opt = t[1].Upper;
@@ -464,6 +448,17 @@ namespace SqlServerStandIn
                 if (i < t.Count && t[i].Is("ON")) identityInsert.Add(ti.Name); else identityInsert.Remove(ti.Name);
             }
             // other SET options (ANSI_NULLS, QUOTED_IDENTIFIER, XACT_ABORT, TRANSACTION ISOLATION LEVEL, ...) are accepted
+        }
+
+        /// <summary>The value that "@v op= expr" gives @v, where t[op] is the operator and @v stands just before it: expr, or @v op (expr).</summary>
+        static List<Tok> AssignedExpr(List<Tok> t, int op)
+        {
+            var expr = t.GetRange(op + 1, t.Count - op - 1);
+            if (t[op].T == "=") return expr;
+            var e = new List<Tok> { t[op - 1], new Tok(TK.Op, t[op].T.Substring(0, 1)), new Tok(TK.LP, "(") };
+            e.AddRange(expr);
+            e.Add(new Tok(TK.RP, ")"));
+            return e;
         }
 
         void Create(List<Tok> t)
