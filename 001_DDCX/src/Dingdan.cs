@@ -72,7 +72,7 @@ namespace DDCX
                 ( case DD.payed when 1 then '已支付' else '未支付' end) ZFZT,
                  (case DD.count when 0 then '处理' else '已处理' end)DY "),
                     new SqlParameter("@orderBy", order),
-                    new SqlParameter("@where", " AND  DP.id=DD.sid and "+ where),//where为查询条件
+                    new SqlParameter("@where", " AND  DP.id=DD.sid "+ (where.Trim() != "" ? "and " + where : "")),//where为查询条件
                     new SqlParameter("@pageSize", pageSize),
                     new SqlParameter("@pageIndex", pageIndex)
                      
@@ -112,7 +112,7 @@ where DP1.id=DD.sid and DD.id=S.did and S.pid=CP.id and S.uid=DP.uid and DP.did=
      VALUES
            (@ddid,
            1,
-           getdate())");
+           getdate());select @@ROWCOUNT");
             SqlParameter[] parameters = {
                 new SqlParameter("@ddid", DDH ?? "")
             };

@@ -85,7 +85,7 @@ namespace DDCX
            )
             VALUES
            (@did,
-           @type)");
+           @type);select @@ROWCOUNT");
             SqlParameter[] parameters = {
                 new SqlParameter("@did", id ?? ""),
                 new SqlParameter("@type", LoginModel.BH ?? "")
@@ -111,7 +111,7 @@ namespace DDCX
            )
             VALUES
            (@did,@pname,
-           @uid)");
+           @uid);select @@ROWCOUNT");
             SqlParameter[] parameters = {
                 new SqlParameter("@did", id ?? ""),
                 new SqlParameter("@pname", pname ?? ""),
@@ -140,7 +140,7 @@ namespace DDCX
            )
             VALUES
            (@did,@pname,
-           @uid,@pri,@txt)");
+           @uid,@pri,@txt);select @@ROWCOUNT");
             SqlParameter[] parameters = {
                 new SqlParameter("@did", id ?? ""),
                 new SqlParameter("@pname", pname ?? ""),

@@ -123,6 +123,9 @@ namespace Backend.Tests
             page = new Dingdan().GetListNew3("DD.dtime desc", "DD.id=" + middle, 2, 1, out total);
             Assert.Equal(1, total);
             Assert.Equal("未支付", page.Rows[0]["ZFZT"]);
+
+            new Dingdan().GetListNew3("DD.dtime desc", "", 2, 1, out total);
+            Assert.True(total >= 4);
         }
 
         [Fact]
@@ -131,7 +134,7 @@ namespace Backend.Tests
             int shop = NewShop();
             int first = NewOrder(shop, "甲", DateTime.Now, 1), second = NewOrder(shop, "乙", DateTime.Now, 1);
             var dal = new Dingdan();
-            dal.Add(first.ToString());
+            Assert.Equal(1, dal.Add(first.ToString()));
             dal.Add(second.ToString());
 
             Assert.True(dal.Update("ddid=" + first, 5));

@@ -31,9 +31,9 @@ namespace Backend.Tests
             LoginModel.BH = other;
             dal.AddXXL(xxl.ToString(), "牛肉面", "20", "");
             LoginModel.BH = shop;
-            dal.AddDL(dl.ToString());
-            dal.AddXL(xl.ToString(), "面食");
-            dal.AddXXL(xxl.ToString(), "牛肉面", "18.5", "大碗");
+            Assert.Equal(1, dal.AddDL(dl.ToString()));
+            Assert.Equal(1, dal.AddXL(xl.ToString(), "面食"));
+            Assert.Equal(1, dal.AddXXL(xxl.ToString(), "牛肉面", "18.5", "大碗"));
 
             DataTable dls = dal.GetListYXZSPDL("d.type=" + shop).Tables[0];
             Assert.Single(dls.Rows);
