@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using LANVATO.DBUtility;
 using LANVATO.Model;
 using System.Collections.Generic;
+using System.Globalization;
 namespace LANVATO.DAL  
 {
     /// <summary>
@@ -394,10 +395,7 @@ namespace LANVATO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select ClassName,tbg.ID,tbs.Picture tbsPicture,tbs.ChildId, ParentId, PictureId, SpecialPrice, BusinessId, IsGrounding, GoodName, Perice, Unit, Instruction, Origin, IsSpecialPrice, tbg.State, tbg.Null1, tbg.Null2, tbg.Null3, tbg.Null4, tbg.Null5 ");
             strSql.Append(" from T_Business_Goods tbg,T_Business_Classes tbc ,T_Business_StandardDrawings tbs ");
-            if (ID.Trim() != "")
-            {
-                strSql.Append(" where BusinessId=@BusinessId and tbg.ParentId = tbc.ID and tbg.PictureId=tbs.ID and tbg.State=0 order by tbg.ID desc");
-            }
+            strSql.Append(" where BusinessId=@BusinessId and tbg.ParentId = tbc.ID and tbg.PictureId=tbs.ID and tbg.State=0 order by tbg.ID desc");
             SqlParameter[] parameters = {
                     new SqlParameter("@BusinessId", ID)
                     };
@@ -409,10 +407,7 @@ namespace LANVATO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select ClassName,tbg.ID,tbs.Picture tbsPicture,tbs.ChildId,ParentId, PictureId, SpecialPrice, BusinessId, IsGrounding, GoodName, Perice, Unit, Instruction, Origin, IsSpecialPrice, tbg.State, tbg.Null1, tbg.Null2, tbg.Null3, tbg.Null4, tbg.Null5 ");
             strSql.Append(" from T_Business_Goods tbg,T_Business_Classes tbc ,T_Business_StandardDrawings tbs ");
-            if (Name.Trim() != "")
-            {
-                strSql.Append(" where BusinessId=" + ID + "and GoodName like '%'+@Name+'%' and tbg.ParentId = tbc.ID and tbg.PictureId=tbs.ID and tbg.State=0 order by tbg.ID desc");
-            }
+            strSql.Append(" where BusinessId=" + ID + "and GoodName like '%'+@Name+'%' and tbg.ParentId = tbc.ID and tbg.PictureId=tbs.ID and tbg.State=0 order by tbg.ID desc");
             SqlParameter[] parameters = {
                     new SqlParameter("@Name", Name)
                     };
@@ -683,11 +678,11 @@ namespace LANVATO.DAL
              string sql = "";
              if (ChildId == 0)
              {
-                 sql = "update T_Business_Goods set Perice=perice*" + price.ToString("f2") + " where [state]=0 and BusinessId=@BusinessId and ParentId=" + ParentId + "";
+                 sql = "update T_Business_Goods set Perice=perice*" + price.ToString("f2", CultureInfo.InvariantCulture) + " where [state]=0 and BusinessId=@BusinessId and ParentId=" + ParentId + "";
              }
              else
              {
-                 sql = "update T_Business_Goods set Perice=perice*" + price.ToString("f2") + " where [state]=0 and BusinessId=@BusinessId and PictureId in (select ID from T_Business_StandardDrawings where ChildId=" + ChildId + ")";
+                 sql = "update T_Business_Goods set Perice=perice*" + price.ToString("f2", CultureInfo.InvariantCulture) + " where [state]=0 and BusinessId=@BusinessId and PictureId in (select ID from T_Business_StandardDrawings where ChildId=" + ChildId + ")";
              }
              SqlParameter[] parm = {
                                        new SqlParameter("@BusinessId", (object)BusinessId ?? DBNull.Value)
@@ -858,7 +853,7 @@ namespace LANVATO.DAL
             SqlParameter[] parameters = {
                     new SqlParameter("@strCon", strCon ?? "")
                     };
-            if (top == 2)
+            if (top <= 2)
             {
                 sb.Append("select top(" + top + ") tbg.ID,tbc.ID TbcID,tbg.GoodName,tbg.Instruction,tbg.Perice,tbst.Picture,tbg.SpecialPrice,('元/'+tbg.Unit)Unit from T_Business_Goods tbg left join T_Business_Classes tbc on tbc.ID = tbg.ParentId left join T_Business_StandardDrawings tbst on tbst.ID = tbg.PictureId where tbg.IsGrounding=0 and tbg.State =0  and  tbg.IsSpecialPrice =1");
             }

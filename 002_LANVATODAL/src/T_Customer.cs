@@ -872,7 +872,7 @@ namespace LANVATO.DAL
 
         public string selUserTools(int id) {
             string sql="select UserName from T_Users where ID="+id+"";
-            string userName = DbHelperSQL.GetSingle(sql).ToString();
+            string userName = Convert.ToString(DbHelperSQL.GetSingle(sql));
             return userName;
         }
 

@@ -567,7 +567,7 @@ namespace LANVATO.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update T_Customer_Cart set");
-            strSql.Append(" Number =" + number + "");
+            strSql.Append(" Number =" + number.ToString(CultureInfo.InvariantCulture) + "");
             strSql.Append(" where ID =" + ID + "");
             int rows = DbHelperSQL.ExecuteSql(strSql.ToString());
 

@@ -1302,7 +1302,7 @@ namespace LANVATO.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@OrderId", SqlDbType.NVarChar,50)};
             parameters[0].Value = oID;
-            int result =Convert.ToInt32(DbHelperSQL.GetSingle(sql, parameters).ToString());
+            int result =Convert.ToInt32(DbHelperSQL.GetSingle(sql, parameters));
             return result;
         }
 

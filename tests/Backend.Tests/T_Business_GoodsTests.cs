@@ -59,6 +59,7 @@ namespace Backend.Tests
             DataTable found = dal.NameGetGoodAll("肉", shop).Tables[0];
             Assert.Equal(2, found.Rows.Count);
             Assert.Equal(lamb, (int)found.Rows[0]["ID"]);
+            Assert.Equal(3, dal.NameGetGoodAll("", shop).Tables[0].Rows.Count);
 
             Assert.Equal(1, dal.UpdataSXJ(lamb.ToString(), "1"));
             DataTable left = dal.SelectByGoods(cls, shop, "", 10);
@@ -86,6 +87,7 @@ namespace Backend.Tests
             var dal = new T_Business_Goods();
 
             Assert.Equal(2, dal.SelectByGoodsToSpecial(cls, shop, "", 2).Rows.Count);
+            Assert.Single(dal.SelectByGoodsToSpecial(cls, shop, "", 1).Rows);
             DataTable next = dal.SelectByGoodsToSpecial(cls, shop, "", 4);
             Assert.Single(next.Rows);
             Assert.Equal(third, (int)next.Rows[0]["ID"]);
@@ -122,6 +124,7 @@ namespace Backend.Tests
             Assert.Equal(30m, dal.GetModel(c).Perice);
 
             Assert.Single(dal.APPgetSp(shop.ToString()).Tables[0].Rows);
+            Assert.Empty(dal.APPgetSp("").Tables[0].Rows);
             Assert.Equal(1, dal.DeleteSP(a + ",x"));
             Assert.Empty(dal.APPgetSp(shop.ToString()).Tables[0].Rows);
             Assert.True(dal.Delete(a));

@@ -130,6 +130,7 @@ namespace Backend.Tests
             var dal = new T_Customer();
             Assert.True(dal.BooTools(new LANVATO.Model.T_Users { ID = userId, UserName = "new" + g }));
             Assert.Equal("new" + g, dal.selUserTools(userId));
+            Assert.Equal("", dal.selUserTools(TestRows.NewId()));
         }
     }
 }

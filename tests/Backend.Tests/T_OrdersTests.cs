@@ -156,6 +156,7 @@ namespace Backend.Tests
             int second = NewOrder(month + "002", 1, 3);
             Assert.Equal(month + "002", dal.selectMaxOrderID(month).Rows[0]["OrderId"]);
             Assert.Equal(second, dal.selectByOID(month + "002"));
+            Assert.Equal(0, dal.selectByOID(month + "003"));
 
             int total;
             DataTable page = dal.GetOrdersByAudit("tod.ID desc", " and tod.BusinessId=" + shop, 1, 2, out total);
