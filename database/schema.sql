@@ -1,4 +1,4 @@
--- LANVATO: the tables that the SQL of 002_LANVATODAL and 001_DDCX uses, and the paging procedure usp_Pager.
+-- LANVATO: the tables that the SQL of LANVATO.DAL and DDCX uses, and the paging procedure usp_Pager.
 -- T-SQL for Microsoft SQL Server; batches are split by GO lines. Names are spelt as the code spells them.
 
 -- Users (administrators, agencies, shops, customers, deliverymen log in here). Null3 holds the registration date as text.
