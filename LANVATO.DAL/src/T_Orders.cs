@@ -1051,8 +1051,7 @@ namespace LANVATO.DAL
             int num = Convert.ToInt32(DbHelperSQL.GetSingle(strSql.ToString()));
             return num;
         }
-        #region 02.06 商家端订单的CRUD
-        /// 02.06 商家端订单的CRUD
+        #region 商家端订单的CRUD
         public DataTable GetbyOrders(string order, string where, int pageSize, int pageIndex, out int totalCount)
         {
             SqlParameter[] p = new SqlParameter[]{ 
@@ -1073,7 +1072,7 @@ namespace LANVATO.DAL
         }
         #endregion 商家端订单的CRUD
 
-        #region 02.07 管理员结算对账
+        #region 管理员结算对账
         public DataTable GetAgencyDdjs(string order, string where, int pageSize, int pageIndex, out int totalCount,string storeid)
         {
             SqlParameter[] p = new SqlParameter[]{ 
@@ -1191,10 +1190,10 @@ namespace LANVATO.DAL
             DataTable result = DbHelperSQL.Query(strSql, parameters).Tables[0];
             return result;
         }
-        #endregion 02.26 管理员结算对账
+        #endregion 管理员结算对账
 
 
-        #region 02.27 admin app管理订单状态
+        #region admin app管理订单状态
         public DataTable GetOrdersByAudit(string order, string where, int pageSize, int pageIndex, out int totalCount)
         {
             SqlParameter[] p = new SqlParameter[]{ 
