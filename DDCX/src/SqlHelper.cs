@@ -35,7 +35,7 @@ namespace DDCX
                             string sql = item.Key.ToString();
                             SqlParameter[] cmdParms = (SqlParameter[])item.Value;
                             PrepareCommand(cmd, conn, transaction, CommandType.Text, sql, cmdParms);
-                            int val = cmd.ExecuteNonQuery();
+                            cmd.ExecuteNonQuery();
                             cmd.Parameters.Clear();
                         }
                         if (sqlStringList.Count > 0)

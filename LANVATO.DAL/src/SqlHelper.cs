@@ -32,7 +32,7 @@ namespace LANVATO.DAL
                                 string cmdText = myDE.Key.ToString();
                                 SqlParameter[] cmdParms = (SqlParameter[])myDE.Value;
                                 PrepareCommand(cmd, conn, trans, CommandType.Text, cmdText, cmdParms);
-                                int val = cmd.ExecuteNonQuery();
+                                cmd.ExecuteNonQuery();
                                 cmd.Parameters.Clear();
                             }
                             if (sqlStringList.Count > 0)

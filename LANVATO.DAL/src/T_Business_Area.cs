@@ -450,10 +450,8 @@ namespace LANVATO.DAL
         /// </summary>
         public int DeleteDD(int id)
         {
-            int cmd = 0;
             string sql = "UPDATE T_Business_Area SET STATE=1 WHERE ID=" + id;
-            cmd = SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql);
-            return cmd;
+            return SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql);
         }
         /// <summary>
         /// 查询运行区域
@@ -461,8 +459,7 @@ namespace LANVATO.DAL
         public DataTable CKQJ(int id)
         {
             string str = @" SELECT ta.ID,MaxRadius,MinRadius,StartingPerice,ta.Null3 FROM T_Businesses tb, T_Business_Area ta WHERE tb.id=ta.BusinessId and ta.State=0 and tb.State=0  AND tb.UserId=" + id;
-            DataTable ls = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, str);
-            return ls;
+            return SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, str);
         }
         /// <summary>
         /// 查询最大经营区域
@@ -470,8 +467,7 @@ namespace LANVATO.DAL
         public DataTable selMaxMaxRadius(int id)
         {
             string str = "select  max(MaxRadius)MaxRadius from T_Business_Area where State=0 and BusinessId = (select ID from T_Businesses where UserId= " + id + ")";
-            DataTable ls = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, str);
-            return ls;
+            return SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, str);
         }
         #endregion
 	}

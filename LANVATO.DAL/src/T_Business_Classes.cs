@@ -615,7 +615,7 @@ namespace LANVATO.DAL
 		/// </summary>
 		public List<LANVATO.Model.T_Business_Classes> GetModelListBySql(string strSql)
 		{
-			List<LANVATO.Model.T_Business_Classes> List = new List<LANVATO.Model.T_Business_Classes>();
+			List<LANVATO.Model.T_Business_Classes> modelList = new List<LANVATO.Model.T_Business_Classes>();
 			using (SqlDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString()))
 			{
 				while (dr.Read())
@@ -678,11 +678,11 @@ namespace LANVATO.DAL
 						model.Null5 = ojb.ToString();
 					}
 
-					List.Add(model);
+					modelList.Add(model);
 				}
 				dr.Close();
 			}
-			return List;
+			return modelList;
 		}
 		/// <summary>
 		/// 获得记录总数
@@ -756,7 +756,7 @@ namespace LANVATO.DAL
         {
             string sql = @"select count(ParentId) from T_Business_Goods where ParentId=@ParentId";
             SqlParameter[] parameters = { new SqlParameter("@ParentId", id) };
-            return DbHelperSQL.Exists(sql.ToString(), parameters);
+            return DbHelperSQL.Exists(sql, parameters);
         }
 
         /// <summary>

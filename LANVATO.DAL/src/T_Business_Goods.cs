@@ -639,33 +639,27 @@ namespace LANVATO.DAL
 
 
         public int DeleteSP(string ids) {
-            int ret = 0;
             string sql = "UPDATE T_Business_Goods SET STATE=1 WHERE ID in (" + SafeIdList(ids) + ")";
-            ret = SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql);
-            return ret;
+            return SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql);
         }
 
 
         public int UpdataSXJ(string ids, string IsGrounding) {
-            int ret = 0;
             string sql = "UPDATE T_Business_Goods SET IsGrounding=@IsGrounding WHERE ID in (" + SafeIdList(ids) + ")";
             SqlParameter[] parm = {
                                       new SqlParameter("@IsGrounding", (object)IsGrounding ?? DBNull.Value)
                                   };
-            ret = SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql, parm);
-            return ret;
+            return SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql, parm);
         }
          public int UpdataSXJ2(string ids, string IsGrounding,string dpid,string maxid)
          {
-             int ret = 0;
              string sql = "UPDATE T_Business_Goods SET IsGrounding=@IsGrounding WHERE ParentId=@ParentId and BusinessId=@BusinessId";
              SqlParameter[] parm = {
                                        new SqlParameter("@IsGrounding", (object)IsGrounding ?? DBNull.Value),
                                        new SqlParameter("@ParentId", (object)maxid ?? DBNull.Value),
                                        new SqlParameter("@BusinessId", (object)dpid ?? DBNull.Value)
                                    };
-             ret = SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql, parm);
-             return ret;
+             return SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql, parm);
          }
 
         
@@ -674,7 +668,6 @@ namespace LANVATO.DAL
       /// </summary>
       public int UpdataSpAddPrice(int ParentId,int ChildId,double price,string BusinessId) 
       {
-             int ret = 0;
              string sql = "";
              if (ChildId == 0)
              {
@@ -687,8 +680,7 @@ namespace LANVATO.DAL
              SqlParameter[] parm = {
                                        new SqlParameter("@BusinessId", (object)BusinessId ?? DBNull.Value)
                                    };
-             ret = SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql, parm);
-             return ret;
+             return SqlHelper.ExecuteNonQuery(SqlHelper.CONN, CommandType.Text, sql, parm);
       }
 
         /// <summary>
@@ -696,11 +688,11 @@ namespace LANVATO.DAL
         /// </summary>
          public DataTable GETtbs(string ChildId)
          {
-             string Seqlect = "SELECT ID,Picture,Creater,[State] FROM T_Business_StandardDrawings where ChildId=@ChildId and [State]<>1";
+             string sql = "SELECT ID,Picture,Creater,[State] FROM T_Business_StandardDrawings where ChildId=@ChildId and [State]<>1";
              SqlParameter[] parm = { 
                                        new SqlParameter("@ChildId",ChildId),                                       
                                    };
-             DataTable dt = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, Seqlect, parm);
+             DataTable dt = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, sql, parm);
              return dt;
          }
 
@@ -709,11 +701,11 @@ namespace LANVATO.DAL
         /// </summary>
          public DataTable GETtbsTo(string ChildId)
          {
-             string Seqlect = "SELECT ID,Picture,Creater,[State] FROM T_Business_StandardDrawings where ChildId=@ChildId";
+             string sql = "SELECT ID,Picture,Creater,[State] FROM T_Business_StandardDrawings where ChildId=@ChildId";
              SqlParameter[] parm = { 
                                        new SqlParameter("@ChildId",ChildId),                                       
                                    };
-             DataTable dt = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, Seqlect, parm);
+             DataTable dt = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.Text, sql, parm);
              return dt;
          }
 
@@ -768,7 +760,7 @@ namespace LANVATO.DAL
             SqlParameter[] parameters = {
                     new SqlParameter("@ClassName", ClassName ?? "")
                     };
-            object obj = DbHelperSQL.GetSingle(sql.ToString(), parameters);
+            object obj = DbHelperSQL.GetSingle(sql, parameters);
             if (obj == null)
             {
                 return 0;
@@ -977,11 +969,10 @@ namespace LANVATO.DAL
         /// </summary>
         public DataTable SelectGoods(int Bid, int Gid)
         {
-            string sb;
-            sb = "SELECT  TB.ID,TBU.ID tbid,TB.GoodName,TBU.OnStart,TBU.OnEnd,TBU.UnderStart,TBU.UnderEnd,TB.Instruction,(CASE WHEN TB.IsSpecialPrice=0 THEN CONVERT(VARCHAR(20),TB.Perice)+'元/'+TB.Unit ELSE CONVERT(VARCHAR(20),tb.SpecialPrice) +'元/'+TB.Unit END)JG,(CASE WHEN TB.IsSpecialPrice=0 THEN TB.Perice ELSE TB.SpecialPrice END)Price,";
-            sb = sb + "\r\n('元/'+TB.Unit)Unit,(CASE WHEN TB.IsSpecialPrice=0 THEN TB.Perice ELSE tb.SpecialPrice END)JG1,TBU.StoreName,ts.Picture,TBU.PayWay FROM dbo.T_Business_Goods TB ";
-            sb = sb + " LEFT JOIN T_Business_StandardDrawings TS ON TB.PictureId=TS.ID LEFT JOIN T_Businesses TBU ON TB.BusinessId=TBU.ID WHERE tb.IsGrounding=0  and TBU.ID=" + Bid + " and TB.ID=" + Gid + "";
-             DataTable dt = DbHelperSQL.Query(sb.ToString()).Tables[0];
+            string sql = "SELECT  TB.ID,TBU.ID tbid,TB.GoodName,TBU.OnStart,TBU.OnEnd,TBU.UnderStart,TBU.UnderEnd,TB.Instruction,(CASE WHEN TB.IsSpecialPrice=0 THEN CONVERT(VARCHAR(20),TB.Perice)+'元/'+TB.Unit ELSE CONVERT(VARCHAR(20),tb.SpecialPrice) +'元/'+TB.Unit END)JG,(CASE WHEN TB.IsSpecialPrice=0 THEN TB.Perice ELSE TB.SpecialPrice END)Price,";
+            sql = sql + "\r\n('元/'+TB.Unit)Unit,(CASE WHEN TB.IsSpecialPrice=0 THEN TB.Perice ELSE tb.SpecialPrice END)JG1,TBU.StoreName,ts.Picture,TBU.PayWay FROM dbo.T_Business_Goods TB ";
+            sql = sql + " LEFT JOIN T_Business_StandardDrawings TS ON TB.PictureId=TS.ID LEFT JOIN T_Businesses TBU ON TB.BusinessId=TBU.ID WHERE tb.IsGrounding=0  and TBU.ID=" + Bid + " and TB.ID=" + Gid + "";
+             DataTable dt = DbHelperSQL.Query(sql).Tables[0];
             return dt;
         
         }

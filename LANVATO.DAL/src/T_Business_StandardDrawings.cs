@@ -523,7 +523,7 @@ namespace LANVATO.DAL
         {
             string sql = "select count(PictureId) from T_Business_Goods where PictureId=@PictureId and State=0";
             SqlParameter[] paras = { new SqlParameter("@PictureId", id) };
-            return DbHelperSQL.Exists(sql.ToString(),paras);
+            return DbHelperSQL.Exists(sql,paras);
         }
         /// <summary>
         /// 查询图片

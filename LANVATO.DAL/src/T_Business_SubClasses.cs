@@ -61,7 +61,7 @@ namespace LANVATO.DAL
         /// <returns></returns>
         public DataTable ExistsGetSubClassesID(int ID)
         {
-            string strSql = string.Format(@"select ID, ClassName,PrentId, CreateTime, Creater, State, Null1, Null2, Null3, Null4, Null5 from T_Business_SubClasses  where 1=1 and [State] <> 1 and ID=" + ID + "");
+            string strSql = @"select ID, ClassName,PrentId, CreateTime, Creater, State, Null1, Null2, Null3, Null4, Null5 from T_Business_SubClasses  where 1=1 and [State] <> 1 and ID=" + ID + "";
             return DbHelperSQL.Query(strSql).Tables[0]; 
         }
     
@@ -707,7 +707,7 @@ namespace LANVATO.DAL
 
             SqlParameter[] parameters = {
 					        new SqlParameter("@ChildId", id)            };
-            return DbHelperSQL.Exists(sql.ToString(), parameters);
+            return DbHelperSQL.Exists(sql, parameters);
         }
 
 	}

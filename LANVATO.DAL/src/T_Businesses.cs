@@ -1299,7 +1299,7 @@ namespace LANVATO.DAL
 		/// </summary>
 		public List<LANVATO.Model.T_Businesses> GetModelListBySql(string strSql)
 		{
-			List<LANVATO.Model.T_Businesses> CategoryScheduleListArray = new List<LANVATO.Model.T_Businesses>();
+			List<LANVATO.Model.T_Businesses> list = new List<LANVATO.Model.T_Businesses>();
 			using (SqlDataReader dr = DbHelperSQL.ExecuteReader(strSql.ToString()))
 			{
 			while (dr.Read())
@@ -1487,11 +1487,11 @@ namespace LANVATO.DAL
 					model.Null5=ojb.ToString();
 				}
 
-				CategoryScheduleListArray.Add(model);
+				list.Add(model);
 			}
 			dr.Close();
 			}
-			return CategoryScheduleListArray;
+			return list;
 		}
 
 		/// <summary>
@@ -1618,8 +1618,8 @@ namespace LANVATO.DAL
         /// <returns></returns>
         public DataTable selectDPPJ(int ID)
         {
-            string sql = string.Format(@"select top 1 tor.ID ddid,tb.ID dpid, UserId, E_mail, AgencyId, StoreName, StoreType, BtoreLogoUrl, LinkMan, tb.Address, Longitude, Latitude, MaxLongitude, MaxLatitude, MinLongitude, MinLatitude, ServiceTariffing, tb.Tel, MainBusiness, Settlement, OnStart, OnEnd, UnderStart, UnderEnd, IsBusiness, tb.PayWay, Auditor, AuditState, AuditTime, tb.State, tb.Null1, tb.Null2, tb.Null3, tb.Null4, tb.Null5 "
-                +" from T_Businesses tb left join T_Orders tor on tb.ID=tor.BusinessId where tor.ID="+ID);
+            string sql = @"select top 1 tor.ID ddid,tb.ID dpid, UserId, E_mail, AgencyId, StoreName, StoreType, BtoreLogoUrl, LinkMan, tb.Address, Longitude, Latitude, MaxLongitude, MaxLatitude, MinLongitude, MinLatitude, ServiceTariffing, tb.Tel, MainBusiness, Settlement, OnStart, OnEnd, UnderStart, UnderEnd, IsBusiness, tb.PayWay, Auditor, AuditState, AuditTime, tb.State, tb.Null1, tb.Null2, tb.Null3, tb.Null4, tb.Null5 "
+                +" from T_Businesses tb left join T_Orders tor on tb.ID=tor.BusinessId where tor.ID="+ID;
             DataTable dt = DbHelperSQL.Query(sql).Tables[0];
             return dt;
         }

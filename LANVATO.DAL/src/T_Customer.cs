@@ -631,7 +631,7 @@ namespace LANVATO.DAL
 
         public DataTable GetAllCus(string order, string where, int pageSize, int pageIndex, out int totalCount)
         {
-            SqlParameter[] parts = {
+            SqlParameter[] parameters = {
                                       new SqlParameter("@totalCount",DbType.Int32),
                                       new SqlParameter("@tableName", " T_Customer tc,T_Users tu "),
                                       new SqlParameter("@columnName", " tc.ID tcID,tc.UserId Usid,tu.UserName tuName,(SUBSTRING(CONVERT(varchar(100),tu.Null3, 20),0,16)) Zcsj,tu.Password pwd,tc.Auditor tcAuditor,(select UserName from T_Users where ID=tc.Auditor)Uname,(SUBSTRING(CONVERT(varchar(100),tc.AuditTime, 120),0,17)) tcAuditTime,(SUBSTRING(CONVERT(varchar(100),tc.CreateTime, 120),0,17)) CTime,E_mail,CustomerName,NiceName,Sex,Tel,tc.[State],isnull((select Address from T_CustomerAddress ta where tc.id=ta.CustomerId and ta.[Default]=0),(select top 1 Address from T_CustomerAddress ta where tc.id=ta.CustomerId)) cAddress,isnull((select ID from T_CustomerAddress ta where tc.id=ta.CustomerId and ta.[Default]=0),(select top 1 ID from T_CustomerAddress ta where tc.id=ta.CustomerId)) cAddressid,tc.Null1,tc.Null2,tc.Null3,tc.Null4,tc.Null5,(case when tc.AuditState='0' then '禁用' when tc.AuditState='1' then '可用' end) AuditState "),
@@ -640,9 +640,9 @@ namespace LANVATO.DAL
                                       new SqlParameter("@pageSize", pageSize),
                                       new SqlParameter("@pageIndex", pageIndex) 
                                   };
-            parts[0].Direction = ParameterDirection.Output;
-            DataTable dt = SqlHelper.ExecuteDataTable(DbHelperSQL.connectionString, CommandType.StoredProcedure, "usp_Pager", parts);
-            totalCount = Convert.ToInt32(parts[0].Value);
+            parameters[0].Direction = ParameterDirection.Output;
+            DataTable dt = SqlHelper.ExecuteDataTable(DbHelperSQL.connectionString, CommandType.StoredProcedure, "usp_Pager", parameters);
+            totalCount = Convert.ToInt32(parameters[0].Value);
             return dt;
         }
 
@@ -865,8 +865,7 @@ namespace LANVATO.DAL
 
         public int selectCustomerID(int id) {
             string sql = "select id from T_Customer where userID=" + id + "";
-            int bl= Convert.ToInt32(DbHelperSQL.GetSingle(sql));
-            return bl;
+            return Convert.ToInt32(DbHelperSQL.GetSingle(sql));
         }
 
 

@@ -495,8 +495,8 @@ namespace LANVATO.DAL
         public bool DeleteCat(int ID)
         {
             string strsql = "update T_Customer_Cart set State=1 where ID=" + ID + "";
-            int i = DbHelperSQL.ExecuteSql(strsql);
-            if (i > 0)
+            int rows = DbHelperSQL.ExecuteSql(strsql);
+            if (rows > 0)
             {
                 return true;
             }
@@ -509,8 +509,8 @@ namespace LANVATO.DAL
         public bool DeleteCatlist(string ID)
         {
             string strsql = "update T_Customer_Cart set State=1 where ID in (" + ToIdList(ID) + ")";
-            int i = DbHelperSQL.ExecuteSql(strsql);
-            if (i > 0)
+            int rows = DbHelperSQL.ExecuteSql(strsql);
+            if (rows > 0)
             {
                 return true;
             }
@@ -523,8 +523,8 @@ namespace LANVATO.DAL
         public bool DeleteCatPL(string ID)
         {
             string strsql = "update T_Customer_Cart set State=1 where ID in (" + ToIdList(ID) + ")";
-            int i = DbHelperSQL.ExecuteSql(strsql);
-            if (i > 0)
+            int rows = DbHelperSQL.ExecuteSql(strsql);
+            if (rows > 0)
             {
                 return true;
             }

@@ -1341,7 +1341,7 @@ T_Orders tor on tor.ID=DO.OrderId ");
         /// <returns></returns>
         public DataTable ExistsGetSubClassesID(int ID)
         {
-            string sql = string.Format("select * from T_Deliveryman  where 1=1 and [State] <> 1 and ID=" + ID);
+            string sql = "select * from T_Deliveryman  where 1=1 and [State] <> 1 and ID=" + ID;
             return DbHelperSQL.Query(sql).Tables[0];
         }
 		#endregion  BasicMethod

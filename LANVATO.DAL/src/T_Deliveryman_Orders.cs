@@ -315,13 +315,13 @@ namespace LANVATO.DAL
 									    };
 
             parameters[0].Direction = ParameterDirection.Output;
-            var dataSet = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.StoredProcedure, "usp_Pager", parameters);
+            var dt = SqlHelper.ExecuteDataTable(SqlHelper.CONN, CommandType.StoredProcedure, "usp_Pager", parameters);
 
         
 
             totalCount = Convert.ToInt32(parameters[0].Value);
 
-            return dataSet;
+            return dt;
         }
         /// <summary>
         /// 得到根据订单编号得到一个对象实体

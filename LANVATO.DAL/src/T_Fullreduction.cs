@@ -366,7 +366,7 @@ namespace LANVATO.DAL
 		/// </summary>
 		public List<LANVATO.Model.T_Fullreduction> GetModelListBySql(string strSql)
 		{
-			List<LANVATO.Model.T_Fullreduction> List = new List<LANVATO.Model.T_Fullreduction>();
+			List<LANVATO.Model.T_Fullreduction> modelList = new List<LANVATO.Model.T_Fullreduction>();
             using (SqlDataReader dr=DbHelperSQL.ExecuteReader(strSql.ToString()))
             {
 			while(dr.Read())
@@ -412,11 +412,11 @@ namespace LANVATO.DAL
 				{
 					model.Nul5=dr["Nul5"].ToString();
 				}
-								List.Add(model);
+								modelList.Add(model);
 			}
 			dr.Close();
             }
-			return List;
+			return modelList;
 		}
 
 		/// <summary>

@@ -948,8 +948,7 @@ namespace LANVATO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from T_Orders tor left join T_Businesses tb on tb.ID= tor.BusinessId where tb.State=0 and tor.State =0 ");
             strSql.Append(" and tor.ShowState=0  and tor.Cancellation=0 and tor.IsHandle=0 and tor.DeliveryStatus=0 and tb.ID =" + BID);
-            int num = Convert.ToInt32(DbHelperSQL.GetSingle(strSql.ToString()));
-            return num;
+            return Convert.ToInt32(DbHelperSQL.GetSingle(strSql.ToString()));
         }
         public DataSet selOrdBys(int BID)
         {
@@ -1048,8 +1047,7 @@ namespace LANVATO.DAL
             strSql.Append("select COUNT(1) from T_Orders tor left join T_Businesses tb on tb.ID=tor.BusinessId where tb.State=0 and tor.State=0 ");
             strSql.Append(" and tor.ShowState=0  and tor.Cancellation=0 and tor.IsHandle=0 and tor.DeliveryStatus=0 and tb.ID =" + userID);
             strSql.Append(" and "+MaxClass + " in (select ParentId from T_Business_Goods where ID in (select GoodId from T_Order_Item where OrderId=tor.ID))");
-            int num = Convert.ToInt32(DbHelperSQL.GetSingle(strSql.ToString()));
-            return num;
+            return Convert.ToInt32(DbHelperSQL.GetSingle(strSql.ToString()));
         }
         #region 商家端订单的CRUD
         public DataTable GetbyOrders(string order, string where, int pageSize, int pageIndex, out int totalCount)
@@ -1259,13 +1257,11 @@ namespace LANVATO.DAL
         /// </summary>
         public int DeleteDD(int id)
         {
-            int rows=0;
             DateTime time=DateTime.Now;
             string sql = "UPDATE T_Orders SET DeliveryStatus=3,IsHandle=1,Null2='"+time+"' WHERE ID="+id+"";
             List<string> list = new List<string>();
             list.Add(sql);
-            rows = SqlHelper.ExecuteNonQuery(SqlHelper.CONN, list);
-            return rows;
+            return SqlHelper.ExecuteNonQuery(SqlHelper.CONN, list);
         }
 
 
