@@ -123,12 +123,12 @@ namespace SqlServerStandIn
 
         public static string FormatDtStyle(DateTime d, int style)
         {
-            string Mon = Months[d.Month - 1];
+            string month = Months[d.Month - 1];
             int h12 = d.Hour % 12 == 0 ? 12 : d.Hour % 12;
             string ampm = d.Hour < 12 ? "AM" : "PM";
             switch (style)
             {
-                case 0: case 100: return Mon + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " + h12.ToString(Inv).PadLeft(2) + ":" + d.ToString("mm", Inv) + ampm;
+                case 0: case 100: return month + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " + h12.ToString(Inv).PadLeft(2) + ":" + d.ToString("mm", Inv) + ampm;
                 case 1: return d.ToString("MM/dd/yy", Inv);
                 case 101: return d.ToString("MM/dd/yyyy", Inv);
                 case 2: return d.ToString("yy.MM.dd", Inv);
@@ -139,19 +139,19 @@ namespace SqlServerStandIn
                 case 104: return d.ToString("dd.MM.yyyy", Inv);
                 case 5: return d.ToString("dd-MM-yy", Inv);
                 case 105: return d.ToString("dd-MM-yyyy", Inv);
-                case 6: return d.ToString("dd ", Inv) + Mon + d.ToString(" yy", Inv);
-                case 106: return d.ToString("dd ", Inv) + Mon + d.ToString(" yyyy", Inv);
-                case 7: return Mon + d.ToString(" dd, yy", Inv);
-                case 107: return Mon + d.ToString(" dd, yyyy", Inv);
+                case 6: return d.ToString("dd ", Inv) + month + d.ToString(" yy", Inv);
+                case 106: return d.ToString("dd ", Inv) + month + d.ToString(" yyyy", Inv);
+                case 7: return month + d.ToString(" dd, yy", Inv);
+                case 107: return month + d.ToString(" dd, yyyy", Inv);
                 case 8: case 108: case 24: return d.ToString("HH:mm:ss", Inv);
-                case 9: case 109: return Mon + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " + h12.ToString(Inv).PadLeft(2) + d.ToString(":mm:ss:fff", Inv) + ampm;
+                case 9: case 109: return month + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " + h12.ToString(Inv).PadLeft(2) + d.ToString(":mm:ss:fff", Inv) + ampm;
                 case 10: return d.ToString("MM-dd-yy", Inv);
                 case 110: return d.ToString("MM-dd-yyyy", Inv);
                 case 11: return d.ToString("yy/MM/dd", Inv);
                 case 111: return d.ToString("yyyy/MM/dd", Inv);
                 case 12: return d.ToString("yyMMdd", Inv);
                 case 112: return d.ToString("yyyyMMdd", Inv);
-                case 13: case 113: return d.ToString("dd ", Inv) + Mon + d.ToString(" yyyy HH:mm:ss:fff", Inv);
+                case 13: case 113: return d.ToString("dd ", Inv) + month + d.ToString(" yyyy HH:mm:ss:fff", Inv);
                 case 14: case 114: return d.ToString("HH:mm:ss:fff", Inv);
                 case 20: case 120: return d.ToString("yyyy-MM-dd HH:mm:ss", Inv);
                 case 21: case 121: case 25: return FormatDt(d);
@@ -182,8 +182,7 @@ namespace SqlServerStandIn
             if (v is long l) return l.ToString(Inv);
             double d = (double)v;
             if (Math.Abs(d) >= 1e15) return d.ToString("0.00", Inv);
-            string s = Math.Round(d, 6, MidpointRounding.AwayFromZero).ToString("0.00####", Inv);
-            return s;
+            return Math.Round(d, 6, MidpointRounding.AwayFromZero).ToString("0.00####", Inv);
         }
 
         public static string AnyText(object v)
@@ -346,10 +345,10 @@ namespace SqlServerStandIn
                 case "month": return (b.Year * 12 + b.Month) - (a.Year * 12 + a.Month);
                 case "dayofyear": case "day": case "weekday": return (long)(b.Date - a.Date).TotalDays;
                 case "week": return (long)(b.Date.AddDays(-(int)b.DayOfWeek) - a.Date.AddDays(-(int)a.DayOfWeek)).TotalDays / 7;
-                case "hour": return (long)(Trunc(b, TimeSpan.TicksPerHour) - Trunc(a, TimeSpan.TicksPerHour)) / TimeSpan.TicksPerHour;
-                case "minute": return (long)(Trunc(b, TimeSpan.TicksPerMinute) - Trunc(a, TimeSpan.TicksPerMinute)) / TimeSpan.TicksPerMinute;
-                case "second": return (long)(Trunc(b, TimeSpan.TicksPerSecond) - Trunc(a, TimeSpan.TicksPerSecond)) / TimeSpan.TicksPerSecond;
-                default: return (long)(Trunc(b, TimeSpan.TicksPerMillisecond) - Trunc(a, TimeSpan.TicksPerMillisecond)) / TimeSpan.TicksPerMillisecond;
+                case "hour": return (Trunc(b, TimeSpan.TicksPerHour) - Trunc(a, TimeSpan.TicksPerHour)) / TimeSpan.TicksPerHour;
+                case "minute": return (Trunc(b, TimeSpan.TicksPerMinute) - Trunc(a, TimeSpan.TicksPerMinute)) / TimeSpan.TicksPerMinute;
+                case "second": return (Trunc(b, TimeSpan.TicksPerSecond) - Trunc(a, TimeSpan.TicksPerSecond)) / TimeSpan.TicksPerSecond;
+                default: return (Trunc(b, TimeSpan.TicksPerMillisecond) - Trunc(a, TimeSpan.TicksPerMillisecond)) / TimeSpan.TicksPerMillisecond;
             }
         }
 

@@ -142,8 +142,7 @@ namespace SqlServerStandIn
                         if (v is long l3) m = l3;
                         else if (v is double d3) m = (decimal)d3;
                         else m = decimal.Parse(Tsql.AnyText(v).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
-                        m = Math.Round(m, col.Scale, MidpointRounding.AwayFromZero);
-                        return m;
+                        return Math.Round(m, col.Scale, MidpointRounding.AwayFromZero);
                     }
                 case SqlType.Float:
                     if (v is long l4) return (double)l4;

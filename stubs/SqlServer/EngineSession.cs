@@ -129,8 +129,8 @@ namespace SqlServerStandIn
             var outs = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             if (!string.IsNullOrWhiteSpace(decl))
             {
-                var dt = Lexer.Tokenize(decl);
-                foreach (var item in Parser.SplitCommas(dt, 0, dt.Count))
+                var declTokens = Lexer.Tokenize(decl);
+                foreach (var item in Parser.SplitCommas(declTokens, 0, declTokens.Count))
                 {
                     if (item.Count < 2 || item[0].K != TK.Var) throw Parser.Syntax(item.Count > 0 ? item[0] : null);
                     int j = 1;
@@ -400,15 +400,15 @@ namespace SqlServerStandIn
         void Dml(List<Tok> t, Scope sc)
         {
             var r = RunTokens(t, sc, out var tr);
-            long ch = r.Changes;
+            long changes = r.Changes;
             ushort cmd = t[0].Is("INSERT") ? CmdInsert : t[0].Is("UPDATE") ? CmdUpdate : CmdDelete;
             if (cmd == CmdInsert && tr.InsertTable != null)
             {
                 if (tr.InsertTable.Identity == null) identity = null;
-                else if (ch > 0) identity = eng.LastRowId;
+                else if (changes > 0) identity = eng.LastRowId;
             }
-            results.Add(new StatementResult { RowsAffected = noCount ? -1 : ch, CurCmd = cmd });
-            rowCount = ch;
+            results.Add(new StatementResult { RowsAffected = noCount ? -1 : changes, CurCmd = cmd });
+            rowCount = changes;
         }
 
         void Declare(List<Tok> t, Scope sc)

@@ -205,9 +205,9 @@ namespace SqlServerStandIn
         {
             while (i < t.Count && t[i].K == TK.Semi) i++;
             if (i >= t.Count) throw Syntax(null);
-            var k = t[i];
+            var first = t[i];
             Tok next = i + 1 < t.Count ? t[i + 1] : null;
-            if (k.Is("BEGIN") && !(next != null && (next.Is("TRAN") || next.Is("TRANSACTION") || next.Is("DISTRIBUTED"))))
+            if (first.Is("BEGIN") && !(next != null && (next.Is("TRAN") || next.Is("TRANSACTION") || next.Is("DISTRIBUTED"))))
             {
                 if (next != null && next.Is("TRY"))
                 {
@@ -226,7 +226,7 @@ namespace SqlServerStandIn
                 Expect(t, ref i, "END");
                 return b;
             }
-            if (k.Is("IF") || k.Is("WHILE"))
+            if (first.Is("IF") || first.Is("WHILE"))
             {
                 i++;
                 int ce = FindCondEnd(t, i);
@@ -234,7 +234,7 @@ namespace SqlServerStandIn
                 var cond = t.GetRange(i, ce - i);
                 i = ce;
                 var body = ParseOne(t, ref i);
-                if (k.Is("WHILE")) return new WhileStmt { Cond = cond, Body = body };
+                if (first.Is("WHILE")) return new WhileStmt { Cond = cond, Body = body };
                 var st = new IfStmt { Cond = cond, Then = body };
                 int j = i;
                 while (j < t.Count && t[j].K == TK.Semi) j++;

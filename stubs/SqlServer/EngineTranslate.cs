@@ -85,7 +85,7 @@ namespace SqlServerStandIn
             return Translate(t).Sql;
         }
 
-        // ---- pass 1: names, functions, CONVERT/CAST, system variables, hints, string aliases
+        // ---- names, functions, CONVERT/CAST, system variables, hints, string aliases
         List<Tok> Normalize(List<Tok> t)
         {
             var o = new List<Tok>();
@@ -214,7 +214,7 @@ namespace SqlServerStandIn
             return sb.ToString();
         }
 
-        // ---- pass 2: TOP n -> LIMIT n at the end of the same SELECT
+        // ---- TOP n -> LIMIT n at the end of the same SELECT
         static void Top(List<Tok> t)
         {
             for (int i = t.Count - 1; i >= 0; i--)
@@ -245,7 +245,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- pass 2a: ORDER BY ... OFFSET a ROWS [FETCH NEXT b ROWS ONLY] -> LIMIT b OFFSET a
+        // ---- ORDER BY ... OFFSET a ROWS [FETCH NEXT b ROWS ONLY] -> LIMIT b OFFSET a
         static void OffsetFetch(List<Tok> t)
         {
             for (int i = t.Count - 1; i > 0; i--)
@@ -287,7 +287,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- pass 2b: ORDER BY a bare name binds to a select-list column of that name first (SQL Server), e.g. "select tc.ID ... order by ID"
+        // ---- ORDER BY a bare name binds to a select-list column of that name first (SQL Server), e.g. "select tc.ID ... order by ID"
         internal static List<int[]> Ranges(List<Tok> t, int s, int e)
         {
             var res = new List<int[]>();
@@ -362,7 +362,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- pass 2c: "select Name = expr" -> "select expr AS Name"
+        // ---- "select Name = expr" -> "select expr AS Name"
         static void SelectAliases(List<Tok> t)
         {
             for (int s = 0; s < t.Count; s++)
@@ -391,7 +391,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- pass 3b: a / b and a % b raise "Divide by zero" as SQL Server does
+        // ---- a / b and a % b raise "Divide by zero" as SQL Server does
         static void Divisions(List<Tok> t)
         {
             for (int i = t.Count - 2; i > 0; i--)
@@ -405,7 +405,7 @@ namespace SqlServerStandIn
             }
         }
 
-        // ---- pass 3: INSERT without INTO or column list, DELETE without FROM
+        // ---- INSERT without INTO or column list, DELETE without FROM
         void Dml(List<Tok> t, Translated tr, Func<string, bool> identityInsert)
         {
             if (t.Count < 2) return;
@@ -438,7 +438,7 @@ namespace SqlServerStandIn
             t.InsertRange(3, cols);
         }
 
-        // ---- pass 4: additive chains a + b - c -> tsql_sub(tsql_add(a, b), c), deciding number/text/datetime at run time
+        // ---- additive chains a + b - c -> tsql_sub(tsql_add(a, b), c), deciding number/text/datetime at run time
         static bool IsAddOp(Tok x) { return x.K == TK.Op && (x.T == "+" || x.T == "-"); }
 
         static List<Tok> Chains(List<Tok> t, int s, int e)
@@ -544,7 +544,7 @@ namespace SqlServerStandIn
             return j;
         }
 
-        // ---- pass 5: text for SQLite
+        // ---- text for SQLite
         string Emit(List<Tok> t, HashSet<string> names)
         {
             var sb = new StringBuilder();

@@ -214,7 +214,7 @@ namespace SqlServerStandIn
                     if (ta && tb) return TType.Parse("nvarchar");
                     if (a.Cat == "dt" && !tb) return a;
                     if (b.Cat == "dt" && !ta) return b;
-                    if (ta) return b.Cat == "dt" ? b : b;
+                    if (ta) return b;
                     if (tb) return a;
                     return Numeric(a, b);
                 }

@@ -210,8 +210,7 @@ namespace SqlServerStandIn
         {
             r.SkipAllHeaders();
             string sql = r.Ucs2(r.Remaining / 2);
-            BatchResult result;
-            result = session.ExecuteBatch(sql);
+            BatchResult result = session.ExecuteBatch(sql);
             int lastDone = WriteResults(w, result);
             if (result.Error != null)
             {
@@ -270,8 +269,7 @@ namespace SqlServerStandIn
             {
                 RpcCall call = calls[c];
                 int more = c < calls.Count - 1 ? DoneMore : 0;
-                BatchResult result;
-                result = session.ExecuteRpc(call.Name, call.Params);
+                BatchResult result = session.ExecuteRpc(call.Name, call.Params);
                 WriteResults(w, result);
                 if (result.Error != null)
                 {

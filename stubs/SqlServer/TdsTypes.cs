@@ -151,7 +151,7 @@ namespace SqlServerStandIn
                     if (len == 4) return r.Int();
                     return r.Long();
                 case BitN: return r.Byte() != 0;
-                case FltN: return len == 4 ? (double)BitConverter.Int32BitsToSingle(r.Int()) : BitConverter.Int64BitsToDouble(r.Long());
+                case FltN: return len == 4 ? BitConverter.Int32BitsToSingle(r.Int()) : BitConverter.Int64BitsToDouble(r.Long());
                 case MoneyN:
                     long cents = len == 4 ? r.Int() : ((long)r.Int() << 32) | (uint)r.Int();
                     return ScaledToDecimal(BigInteger.Abs(cents), 4, cents < 0);
