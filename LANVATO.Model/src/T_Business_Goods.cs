@@ -17,7 +17,7 @@ namespace LANVATO.Model
 		private int? _parentid;
 		private int? _pictureid;
 		/// <summary>
-		/// Both flags start at 0 on a new instance, so a new item is neither listed nor on special
+		/// Both flags start at 0 on a new instance, so a new item is listed (IsGrounding 0) and not on special
 		/// price until set.
 		/// </summary>
 		private int? _isgrounding = 0;

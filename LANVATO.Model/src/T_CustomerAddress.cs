@@ -23,7 +23,7 @@ namespace LANVATO.Model
 		private string _latitude;
 		private DateTime? _createtime;
 		/// <summary>
-		/// Starts at 0 on a new instance, so a new address is not marked default until set; nothing
+		/// Starts at 0 on a new instance, which the data-access queries read as the default address; nothing
 		/// here keeps a single default per customer.
 		/// </summary>
 		private int? _default = 0;

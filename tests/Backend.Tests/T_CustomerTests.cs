@@ -26,10 +26,10 @@ namespace Backend.Tests
             return tab;
         }
 
-        private static void AddAddress(int customerId, string address, int isDefault)
+        private static void AddAddress(int customerId, string address, int defaultState)
         {
             DbHelperSQL.ExecuteSql("insert into T_CustomerAddress(CustomerId,Address,CreateTime,[Default],State) values(@c,@a,getdate(),@d,0)",
-                new SqlParameter("@c", customerId), new SqlParameter("@a", address), new SqlParameter("@d", isDefault));
+                new SqlParameter("@c", customerId), new SqlParameter("@a", address), new SqlParameter("@d", defaultState));
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace Backend.Tests
             return new T_Deliveryman().Add(new LANVATO.Model.T_Deliveryman
             {
                 UserId = userId, AgencyId = agencyId, DeliverymanName = "派送员", AuditState = auditState,
-                Auditor = auditor == 0 ? (int?)null : auditor, Radius = 2.5m, State = 0
+                Auditor = auditor == 0 ? null : auditor, Radius = 2.5m, State = 0
             });
         }
 
